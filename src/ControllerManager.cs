@@ -21,6 +21,9 @@ public class ControllerManager : MonoBehaviour
     }
     void StartTheLevel()
     {
+        ResetPlayer();
+        LevelManager_ViewPresenter.Instance._active_Level = LevelManager_ViewPresenter.Instance.levels[Constants.levelSelected];
+        LevelManager_ViewPresenter.Instance._active_Level.gameObject.SetActive(true);
     }
     public void ResetPlayer()
     {

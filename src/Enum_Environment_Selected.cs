@@ -1,0 +1,5 @@
+public enum Enum_Environment_Selected
+{
+    Summer,
+    Winter
+}

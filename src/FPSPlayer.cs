@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class FPSPlayer : MonoBehaviour
+{
+    public int headShots;
+    public int lungShots;
+}
