@@ -3,6 +3,6 @@
 /// </summary>
 public enum AnimalMode
 {
-    Level_Based,
-    Jungle
+	Level_Based,
+	Jungle
 }

@@ -1,5 +1,5 @@
 public enum Enum_Environment_Selected
 {
-    Summer,
-    Winter
+	Summer,
+	Winter
 }

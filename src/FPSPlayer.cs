@@ -2,6 +2,6 @@ using UnityEngine;
 
 public class FPSPlayer : MonoBehaviour
 {
-    public int headShots;
-    public int lungShots;
+	public int headShots;
+	public int lungShots;
 }

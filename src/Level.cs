@@ -5,16 +5,16 @@ using UnityEngine;
 /// </summary>
 public class Level : MonoBehaviour
 {
-    public int animalsKilled;
-    public int animalsToKill;
+	public int animalsKilled;
+	public int animalsToKill;
 
-    public void Update_Level_Objectives()
-    {
-        if (animalsKilled >= animalsToKill)
-        {
-            Checkpoint checkpoint = CheckpointManager_ViewPresenter.Instance._current_active_checkpoint;
-            checkpoint.isCompleted = true;
-            checkpoint.Update_Checkpoint();
-        }
-    }
+	public void Update_Level_Objectives()
+	{
+		if (animalsKilled >= animalsToKill)
+		{
+			Checkpoint checkpoint = CheckpointManager_ViewPresenter.Instance._current_active_checkpoint;
+			checkpoint.isCompleted = true;
+			checkpoint.Update_Checkpoint();
+		}
+	}
 }

@@ -1,6 +1,6 @@
 public enum ShotType
 {
-    BodyShot,
-    HeadShot,
-    LungShot
+	BodyShot,
+	HeadShot,
+	LungShot
 }

@@ -5,18 +5,18 @@ using UnityEngine;
 /// </summary>
 public class _DataManager : MonoBehaviour
 {
-    public static _DataManager Instance;
+	public static _DataManager Instance;
 
-    public int Environment_Selected;
+	public int Environment_Selected;
 
-    public int LevelsUnlocked
-    {
-        get { return PlayerPrefs.GetInt(Constants.lastLevelUnlock); }
-        set { PlayerPrefs.SetInt(Constants.lastLevelUnlock, value); }
-    }
+	public int LevelsUnlocked
+	{
+		get { return PlayerPrefs.GetInt(Constants.lastLevelUnlock); }
+		set { PlayerPrefs.SetInt(Constants.lastLevelUnlock, value); }
+	}
 
-    private void Awake()
-    {
-        Instance = this;
-    }
+	private void Awake()
+	{
+		Instance = this;
+	}
 }

@@ -2,16 +2,16 @@ using System;
 
 public static class _EventManager
 {
-    public static event Action LevelPassed;
-    public static event Action LevelFailed;
+	public static event Action LevelPassed;
+	public static event Action LevelFailed;
 
-    public static void OnLevelPassed()
-    {
-        LevelPassed?.Invoke();
-    }
+	public static void OnLevelPassed()
+	{
+		LevelPassed?.Invoke();
+	}
 
-    public static void OnLevelFailed()
-    {
-        LevelFailed?.Invoke();
-    }
+	public static void OnLevelFailed()
+	{
+		LevelFailed?.Invoke();
+	}
 }

@@ -4,48 +4,36 @@ using UnityEngine;
 
 namespace SWS
 {
-    public class splineMove : MonoBehaviour
-    {
-        public float speed;
+	public class splineMove : MonoBehaviour
+	{
+		public float speed;
 
-        bool moving;
+		bool moving;
 
-        void Start()
-        {
-            moving = true;
-        }
+		void Start() => moving = true;
 
-        void Update()
-        {
-            if (moving)
-            {
-                transform.position += transform.rotation * Vector3.forward * (speed * Time.deltaTime);
-            }
-        }
+		void Update()
+		{
+			if (moving)
+			{
+				transform.position += transform.rotation * Vector3.forward * (speed * Time.deltaTime);
+			}
+		}
 
-        public void Stop()
-        {
-            moving = false;
-        }
+		public void Stop() => moving = false;
 
-        public void ChangeSpeed(float value)
-        {
-            speed = value;
-        }
+		public void ChangeSpeed(float value) => speed = value;
 
-        /// <summary>Stops moving for this many seconds, or until Resume when 0.</summary>
-        public void Pause(float seconds)
-        {
-            moving = false;
-            if (seconds > 0)
-            {
-                Invoke("Resume", seconds);
-            }
-        }
+		// Stops for this many seconds, or until Resume when 0.
+		public void Pause(float seconds)
+		{
+			moving = false;
+			if (seconds > 0)
+			{
+				Invoke("Resume", seconds);
+			}
+		}
 
-        public void Resume()
-        {
-            moving = true;
-        }
-    }
+		public void Resume() => moving = true;
+	}
 }
