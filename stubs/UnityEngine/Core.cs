@@ -52,7 +52,7 @@ namespace UnityEngine
 
 		public Transform transform { get; }
 		public bool activeSelf { get; private set; } = true;
-		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		internal bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
 		public GameObject(string name)
 		{
@@ -65,7 +65,7 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
-		public Component AddComponent(Type componentType)
+		internal Component AddComponent(Type componentType)
 		{
 			foreach (var required in componentType.GetCustomAttributes<RequireComponent>(true).Where(r => !components.Any(r.type.IsInstanceOfType)))
 			{

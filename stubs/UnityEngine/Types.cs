@@ -19,7 +19,7 @@ namespace UnityEngine
 
 	public record struct Quaternion(float x, float y, float z, float w)
 	{
-		public static Quaternion identity => new Quaternion(0, 0, 0, 1);
+		internal static Quaternion identity => new Quaternion(0, 0, 0, 1);
 
 		public static Vector3 operator *(Quaternion rotation, Vector3 point)
 		{
@@ -57,7 +57,7 @@ namespace UnityEngine
 	{
 		internal static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
 
-		public static int GetInt(string key, int defaultValue = 0) => ints.TryGetValue(key, out var value) ? value : defaultValue;
+		public static int GetInt(string key) => ints.GetValueOrDefault(key);
 		public static void SetInt(string key, int value) => ints[key] = value;
 	}
 
