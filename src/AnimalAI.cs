@@ -65,7 +65,7 @@ public class AnimalAI : MonoBehaviour
     /// </summary>
     public void Apply_Damage(float damageAmount, ShotType shot = ShotType.BodyShot)
     {
-        // Only level-based animals take damage and count as kills; any hit on another animal fails
+        // Only level-based animals take damage and count as kills; the first hit on another animal fails
         // the level at once.
         if(animalMode == AnimalMode.Level_Based)
         {
@@ -92,9 +92,10 @@ public class AnimalAI : MonoBehaviour
                 Get_Hit();
             }
         }
-        else
+        else if (!isDead)
         {
             Debug.Log("jungle animal killed");
+            CancelInvoke("PlayAnimalSound");
             if (animationDeath != "null")
             {
                 _animation.CrossFade(animationDeath);

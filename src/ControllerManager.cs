@@ -28,10 +28,10 @@ public class ControllerManager : MonoBehaviour
     public void ResetPlayer()
     {
         Constants.levelSelected = _DataManager.Instance.LevelsUnlocked;
-        // Once the unlocked index reaches the last level, a random earlier spawn is used instead.
-        // With 5 levels, an index of 4 or more picks from 0 to 3, since the integer Random.Range
+        // Once the unlocked index passes the last level, a random earlier spawn is used instead.
+        // With 5 levels, an index of 5 or more picks from 0 to 3, since the integer Random.Range
         // excludes its maximum.
-        if (Constants.levelSelected >= LevelManager_ViewPresenter.Instance.levels.Count-1)
+        if (Constants.levelSelected > LevelManager_ViewPresenter.Instance.levels.Count-1)
         {
             Constants.levelSelected = Random.Range(0, LevelManager_ViewPresenter.Instance.levels.Count - 1);
         }

@@ -198,9 +198,13 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Level_start_past_the_last_spawn_picks_an_earlier_one()
+	public void Level_start_at_the_last_spawn_picks_it_and_past_it_an_earlier_one()
 	{
 		var manager = Scene(3, 2);
+		Engine.Run(1.3f);
+		Assert.Same(manager.levels[2], manager._active_Level);
+		Engine.Clear();
+		manager = Scene(3, 3);
 		Engine.Run(1.3f);
 		int index = manager.levels.IndexOf(manager._active_Level);
 		Assert.InRange(index, 0, 1);
