@@ -17,7 +17,7 @@ public class MenuAnimalAudioClip : MonoBehaviour
 	private void Start()
 	{
 		audioSource = GetComponent<AudioSource>();
-		if ((bool)audioClipToPlay)
+		if (audioClipToPlay)
 		{
 			// The interval is drawn once here, so every repeat uses the same gap, clip length plus
 			// two to five seconds; a 3 s clip repeats every 5 to 8 s.
@@ -27,7 +27,7 @@ public class MenuAnimalAudioClip : MonoBehaviour
 
 	private void Play_Audio()
 	{
-		if ((bool)audioClipToPlay)
+		if (audioClipToPlay)
 		{
 			audioSource.PlayOneShot(audioClipToPlay);
 		}
