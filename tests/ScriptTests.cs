@@ -9,12 +9,12 @@ using _CustomUtilities;
 // The engine stand-in has static state.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class ScriptTests
 {
 	const string Call = "Deer: AudioSource.PlayOneShot Call";
 	readonly StringWriter log = new StringWriter();
 
-	public JobTests()
+	public ScriptTests()
 	{
 		Engine.Clear();
 		Console.SetOut(log);
