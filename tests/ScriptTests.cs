@@ -154,7 +154,7 @@ public class ScriptTests
 		dead.Apply_Damage(10);
 		live.Shot_Fired();
 		dead.Shot_Fired();
-		Assert.Equal((1, 5f), (Count("Deer: Animation.CrossFade Run"), live.GetComponent<splineMove>().speed));
+		Assert.Equal((1, live.runSpeedAmount), (Count("Deer: Animation.CrossFade Run"), live.GetComponent<splineMove>().speed));
 		Assert.Equal(2, dead.GetComponent<splineMove>().speed);
 	}
 
